@@ -417,8 +417,8 @@ public class Zone_BatimentsScript : MonoBehaviour {
 			// never upgraded past level 1 through this slot.
 			if(lvl_bat >= 1){
 				Menu = GameObject.Find("Info_technologie") ;
-				GameObject Achat_Script = GameObject.Find("bouton_tech1") ;
-				Techno_Bt Achat_Script2 = Achat_Script.gameObject.GetComponent<Techno_Bt>();
+				GameObject Achat_Script_tech = GameObject.Find("bouton_tech1") ;
+				Techno_Bt Achat_Script2 = Achat_Script_tech.gameObject.GetComponent<Techno_Bt>();
 				Achat_Script2.actualisation_info() ;
 				// This panel is centred on the object found as "Camera", not on the slot.
 				Menu.gameObject.transform.position = new Vector3(Camera.gameObject.transform.position.x  ,Camera.gameObject.transform.position.y ,Menu.gameObject.transform.position.z) ;
