@@ -88,4 +88,14 @@ public class SA_Label : MonoBehaviour
 	}
 }
 
-public class DefaultPreviewButton : MonoBehaviour { }
+/// <summary>A preview button: a tap calls the named method of its target.</summary>
+public class DefaultPreviewButton : MonoBehaviour
+{
+	public MonoBehaviour target;
+	public string method;
+
+	void OnMouseUp()
+	{
+		target.GetType().GetMethod(method).Invoke(target, null);
+	}
+}
