@@ -25,7 +25,7 @@ public class AndroidNative
 
 public class AndroidDialog
 {
-	static readonly List<AndroidDialog> ouverts = new List<AndroidDialog>();
+	static List<AndroidDialog> ouverts = new List<AndroidDialog>();
 
 	public event Action<AndroidDialogResult> OnComplete;
 

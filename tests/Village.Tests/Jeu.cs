@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in and the game keep static state: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A game started as the README's start command starts it, on its own save file, stepped without
+/// waiting. Each command returns what the game printed for it.
+/// </summary>
+public sealed class Jeu : IDisposable
+{
+	public readonly string Sauvegarde;
+	readonly TextWriter sortie = Console.Out;
+	Partie partie;
+
+	public Jeu(string langue = "en_US.UTF-8", string sauvegarde = null)
+	{
+		Sauvegarde = sauvegarde ?? Path.GetTempFileName();
+		if (sauvegarde == null) File.Delete(Sauvegarde);
+		Environment.SetEnvironmentVariable("LANG", langue);
+		Environment.SetEnvironmentVariable("VILLAGE_PREFS", Sauvegarde);
+	}
+
+	static Dictionary<FieldInfo, object> initiales;
+
+	/// <summary>A new process: the game's statics start again from their initial values.</summary>
+	public string Demarrer()
+	{
+		var champs = typeof(SauvegardeScript).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
+			.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)).Where(f => !f.IsLiteral && !f.IsInitOnly);
+		if (initiales == null) initiales = champs.ToDictionary(f => f, f => f.GetValue(null));
+		foreach (var champ in initiales) champ.Key.SetValue(null, champ.Value);
+		partie = new Partie();
+		return Capturer(() => partie.Demarrer());
+	}
+
+	public string Jouer(params string[] commandes)
+	{
+		return Capturer(() => { foreach (string c in commandes) partie.Executer(c); });
+	}
+
+	public void Etapes(int n) { Capturer(() => partie.Avancer(n)); }
+
+	public string Quitter()
+	{
+		string s = Jouer("quit");
+		PlayerPrefs.Save();
+		return s;
+	}
+
+	string Capturer(Action action)
+	{
+		var capture = new StringWriter();
+		Console.SetOut(capture);
+		try { action(); }
+		finally { Console.SetOut(sortie); }
+		return capture.ToString();
+	}
+
+	public static GameObject Objet(string nom) { return GameObject.Find(nom); }
+
+	public static T Script<T>(string nom) { return GameObject.Find(nom).GetComponent<T>(); }
+
+	public void Dispose()
+	{
+		Environment.SetEnvironmentVariable("LANG", "C.UTF-8");
+		File.Delete(Sauvegarde);
+	}
+}
