@@ -19,7 +19,7 @@ public class MenuScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The argument is either a job ("bois", "pierres", "nourritures", "prier") or a menu action
+	/// The argument is either a job ("bois", "pierres", "poissons", "prier") or a menu action
 	/// ("pouvoir", "SPEEDUP", "BANKAI", "STRONGUP"). With no endurance left, nothing is applied at
 	/// all.
 	/// </summary>
@@ -141,7 +141,7 @@ public class MenuScript : MonoBehaviour {
 						SpecialEffectsHelper.Instance.Animation_Enerv(pos,villageois.transform,null ,0);
 					}
 				}
-				if(boispierrenourriture=="nourritures"){
+				if(boispierrenourriture=="poissons"){
 					if(Nombre_nourritures.quantity>Nombre_nourritures.quantity_max){
 						SpecialEffectsHelper.Instance.Animation_Enerv(pos,villageois.transform,null ,0);
 					}

@@ -35,7 +35,7 @@ public class SauvegardeScript : MonoBehaviour
         yield return www;
         if (www.error == null)
         {
-            Debug.Log(www.data[1] + "WWW Ok!: " + www.data);
+            Debug.Log("WWW Ok!: " + www.data);
             // An id of zero means the device has no account yet, so the reply body is taken as the
             // new id.
             if (iduser == 0)
