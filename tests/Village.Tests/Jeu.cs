@@ -40,6 +40,34 @@ public sealed class Jeu : IDisposable
 		return Capturer(() => partie.Demarrer());
 	}
 
+	/// <summary>
+	/// A village reached by playing a new story, then changed in its save file as a test needs,
+	/// and started again on it.
+	/// </summary>
+	public string Village(params (string cle, object valeur)[] valeurs)
+	{
+		Demarrer();
+		Quitter();
+		foreach (var v in valeurs)
+		{
+			if (v.valeur is int i) PlayerPrefs.SetInt(v.cle, i);
+			else PlayerPrefs.SetString(v.cle, (string)v.valeur);
+		}
+		PlayerPrefs.Save();
+		return Demarrer();
+	}
+
+	/// <summary>Steps until the condition holds, at most the given game seconds.</summary>
+	public bool Attendre(Func<bool> condition, float secondes)
+	{
+		for (int i = 0; i < secondes / PlayerLoop.Pas; i++)
+		{
+			if (condition()) return true;
+			Etapes(1);
+		}
+		return condition();
+	}
+
 	public string Jouer(params string[] commandes)
 	{
 		return Capturer(() => { foreach (string c in commandes) partie.Executer(c); });
