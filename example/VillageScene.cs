@@ -81,6 +81,10 @@ public static class VillageScene
 		Texte("PUBTXT", 0, 0.3f, pub.transform, "PUB");
 		Texte("FreeEnergy", 0, -0.3f, pub.transform, "Energie gratuite");
 
+		// The template of a building's progress, which build_Accord copies.
+		GameObject progres = Texte("Buildpourc_text", 0, -5, null);
+		Objet("etincelles", 0, 0, progres.transform).AddComponent<ParticleSystem>();
+
 		Objet("EVENT_FLEAUX", -0.5f, 1.5f).AddComponent<FleauxScript>();
 		Objet("AndroidNative", 0, 0).AddComponent<AndroidNativeExampleBase>();
 

@@ -97,6 +97,11 @@ namespace UnityEngine
 			}
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = this;
+			// As the engine's serializer does, a script's public string is never null.
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
+			{
+				if (c is MonoBehaviour && f.FieldType == typeof(string) && f.GetValue(c) == null) f.SetValue(c, string.Empty);
+			}
 			components.Add(c);
 			if (live) PlayerLoop.Reveiller(c);
 			return c;

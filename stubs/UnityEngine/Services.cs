@@ -90,7 +90,11 @@ namespace UnityEngine
 		/// <summary>No browser opens here: the address is printed.</summary>
 		public static void OpenURL(string url) { Console.WriteLine("open: " + url); }
 
-		public static void Quit() { PlayerLoop.quitte = true; }
+		public static void Quit()
+		{
+			PlayerLoop.quitte = true;
+			PlayerPrefs.Save();
+		}
 	}
 
 	/// <summary>

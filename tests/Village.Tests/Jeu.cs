@@ -28,6 +28,7 @@ public sealed class Jeu : IDisposable
 	}
 
 	static Dictionary<FieldInfo, object> initiales;
+	readonly List<Exception> erreurs = new List<Exception>();
 
 	/// <summary>A new process: the game's statics start again from their initial values.</summary>
 	public string Demarrer()
@@ -36,6 +37,7 @@ public sealed class Jeu : IDisposable
 			.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)).Where(f => !f.IsLiteral && !f.IsInitOnly);
 		if (initiales == null) initiales = champs.ToDictionary(f => f, f => f.GetValue(null));
 		foreach (var champ in initiales) champ.Key.SetValue(null, champ.Value);
+		erreurs.AddRange(PlayerLoop.Erreurs);
 		partie = new Partie();
 		return Capturer(() => partie.Demarrer());
 	}
@@ -95,9 +97,13 @@ public sealed class Jeu : IDisposable
 
 	public static T Script<T>(string nom) { return GameObject.Find(nom).GetComponent<T>(); }
 
+	/// <summary>What the game's scripts threw in this test's games.</summary>
+	public List<Exception> Erreurs { get { return erreurs.Concat(PlayerLoop.Erreurs).ToList(); } }
+
 	public void Dispose()
 	{
 		Environment.SetEnvironmentVariable("LANG", "C.UTF-8");
 		File.Delete(Sauvegarde);
+		System.IO.File.AppendAllLines("/tmp/erreurs.txt", Erreurs.Select(e => e.GetType().Name + " " + e.StackTrace.Split('\n')[0]));
 	}
 }

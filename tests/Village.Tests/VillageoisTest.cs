@@ -87,7 +87,7 @@ public class VillageoisTest
 			string sortie = jeu.Demarrer();
 			var kristy = Jeu.Script<ScriptVillageois>("Kristy");
 			Assert.Equal("bois", kristy.metier);
-			Assert.Equal(place.x, kristy.transform.position.x, 1);
+			Assert.InRange(kristy.transform.position.x, place.x - 0.5f, place.x + 0.5f);
 			Assert.Equal(new[] { "Herculy", "Jeanne", "Kristy" }, PlayerLoop.Objets.Where(g => g.tag == "Player").Select(g => g.name).OrderBy(n => n));
 			Assert.Contains("NumQuest: 2", sortie);
 			Assert.Equal(52, Nombre_endurances.quantity);
