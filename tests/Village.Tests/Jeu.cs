@@ -70,6 +70,14 @@ public sealed class Jeu : IDisposable
 		return condition();
 	}
 
+	/// <summary>About one second of the wall clock, stepped in real time, for the code that reads it.</summary>
+	public void Seconde()
+	{
+		partie.TempsReel = true;
+		Etapes(55);
+		partie.TempsReel = false;
+	}
+
 	public string Jouer(params string[] commandes)
 	{
 		return Capturer(() => { foreach (string c in commandes) partie.Executer(c); });
