@@ -33,6 +33,8 @@ public static class VillageScene
 		effets.PrefabFaim = Prefab("PrefabFaim").transform;
 		GameObject enerv = Prefab("PrefabEnerv");
 		enerv.AddComponent<Animator>();
+		// The bubbles are sprites: a building that shows its children hides and shows them too.
+		foreach (Transform prefab in new[] { effets.PrefabEclair, effets.PrefabFaim, enerv.transform }) prefab.gameObject.AddComponent<SpriteRenderer>();
 		Texte("bulle", 0, 0.3f, enerv.transform);
 		effets.PrefabEnerv = enerv.transform;
 
