@@ -76,7 +76,18 @@ public class VieTest
 			jeu.Jouer("click Herculy", "click bouton_nourritures");
 			Assert.True(jeu.Attendre(() => herculy.vie < 100, 60));
 			Assert.Equal(96, herculy.vie);
-			Assert.Equal(1, Jeu.Script<PoissonScript>("poissons1").place_dispo + 0 * herculy.Sac);
+
+		}
+		using (var jeu = new Jeu())
+		{
+			// One that leaves while working frees its tree.
+			jeu.Village(("QuestID", 42), ("nourritures", 90), ("VillageoisArray:String:12", "500"), ("VillageoisArray:String:14", "59"));
+			jeu.Jouer("click Kristy", "click bouton_wood", "wait 10");
+			var arbre = Jeu.Script<ArbreScript>("Arbre1");
+			Assert.Equal(0, arbre.place_dispo);
+			jeu.Jouer("wait 55");
+			Assert.Null(Jeu.Objet("Kristy"));
+			Assert.Equal(1, arbre.place_dispo);
 		}
 	}
 
