@@ -112,6 +112,7 @@ public sealed class Jeu : IDisposable
 	{
 		Environment.SetEnvironmentVariable("LANG", "C.UTF-8");
 		File.Delete(Sauvegarde);
-		System.IO.File.AppendAllLines("/tmp/erreurs.txt", Erreurs.Select(e => e.GetType().Name + " " + e.StackTrace.Split('\n')[0]));
+		// Whatever the job, no script may have thrown.
+		Assert.Empty(Erreurs);
 	}
 }
