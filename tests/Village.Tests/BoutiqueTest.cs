@@ -44,6 +44,13 @@ public class BoutiqueTest
 		}
 	}
 
+	/// <summary>The server answers in real time: the game is stepped on the wall clock until it has.</summary>
+	static bool Reponse(Jeu jeu, System.Func<bool> condition)
+	{
+		for (int i = 0; i < 10 && !condition(); i++) jeu.Seconde();
+		return condition();
+	}
+
 	[Fact]
 	public void LeCompteEnLigneEtLesAmis()
 	{
@@ -55,19 +62,19 @@ public class BoutiqueTest
 			using (var jeu = new Jeu())
 			{
 				jeu.Demarrer();
-				Assert.True(jeu.Attendre(() => SauvegardeScript.ID_USER != 0, 10));
+				Assert.True(Reponse(jeu, () => SauvegardeScript.ID_USER != 0));
 				int id = SauvegardeScript.ID_USER;
 				Assert.Contains("open: https://m.facebook.com/sharer.php?u=http://www.hamlet-play.example/Dorsania_Celtic1_en.php?iduser=" + id + "&typegift=Celtic1&action=Add", jeu.Jouer("click Amis", "answer YES"));
 				using (var ami = new HttpClient()) Assert.Equal("OK", ami.GetStringAsync("http://www.hamlet-play.example/Dorsania_Celtic1_en.php?iduser=" + id + "&typegift=Celtic1&action=Add").Result);
 				jeu.Jouer("click Kristy");
 				jeu.Quitter();
 				string sortie = jeu.Demarrer();
-				Assert.True(jeu.Attendre(() => Nombre_endurances.quantity == 120, 10));
+				Assert.True(Reponse(jeu, () => Nombre_endurances.quantity == 120));
 				Assert.Equal(id, SauvegardeScript.ID_USER);
 				Assert.Equal("1/5 friends", Jeu.Objet("TextAmi5").GetComponent<TextMesh>().text);
 				jeu.Quitter();
 				jeu.Demarrer();
-				Assert.True(jeu.Attendre(() => SauvegardeScript.ID_USER_LEVEL == 1, 10));
+				Assert.True(Reponse(jeu, () => SauvegardeScript.ID_USER_LEVEL == 1));
 				Assert.Equal(120, Nombre_endurances.quantity);
 
 				// The ranking shows from level 6 on.

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -24,6 +25,8 @@ public sealed class Jeu : IDisposable
 		Sauvegarde = sauvegarde ?? Path.GetTempFileName();
 		if (sauvegarde == null) File.Delete(Sauvegarde);
 		Environment.SetEnvironmentVariable("LANG", langue);
+		// The process's own culture follows its language, as .NET's does at start.
+		CultureInfo.CurrentCulture = new CultureInfo(langue.Substring(0, 5).Replace('_', '-'));
 		Environment.SetEnvironmentVariable("VILLAGE_PREFS", Sauvegarde);
 	}
 
