@@ -5,12 +5,6 @@ using Xunit;
 /// <summary>Jobs 5, 6 and 20: building and upgrading, new villagers, the reset and the god building.</summary>
 public class ConstructionTest
 {
-	static string Texte(string panneau, string enfant)
-	{
-		foreach (Transform t in Jeu.Objet(panneau).transform) if (t.name == enfant) return t.GetComponent<TextMesh>().text;
-		return null;
-	}
-
 	[Fact]
 	public void UneMaisonSeConstruitEtAugmenteLaPopulation()
 	{
@@ -18,9 +12,9 @@ public class ConstructionTest
 		{
 			jeu.Village(("QuestID", 42), ("bois", 500), ("pierres", 500));
 			jeu.Jouer("click maison1");
-			Assert.Equal("House for \n your villagers", Texte("Info_Bat", "texttop"));
-			Assert.Equal("x90", Texte("Info_Bat", "TextPrixBois"));
-			Assert.Equal("0", Texte("Info_Bat", "TextLvlBat"));
+			Assert.Equal("House for \n your villagers", Jeu.Texte("Info_Bat", "texttop"));
+			Assert.Equal("x90", Jeu.Texte("Info_Bat", "TextPrixBois"));
+			Assert.Equal("0", Jeu.Texte("Info_Bat", "TextLvlBat"));
 			string sortie = jeu.Jouer("click Info_Bat");
 			Assert.Equal(410, Nombre_bois.quantity);
 			Assert.Equal(410, Nombre_pierres.quantity);
@@ -48,16 +42,16 @@ public class ConstructionTest
 			// The market's level does not allow the next level: the panel ignores taps.
 			jeu.Village(("QuestID", 42), ("bois", 5000), ("pierres", 5000), ("maison1", 2));
 			jeu.Jouer("click maison1");
-			Assert.Equal("Locked", Texte("Info_Bat", "TextBatAchat"));
+			Assert.Equal("Locked", Jeu.Texte("Info_Bat", "TextBatAchat"));
 			Assert.Contains("nothing to tap", jeu.Jouer("click Info_Bat"));
 
 			// The last level needs five friends; the top level is the end.
 			jeu.Village(("QuestID", 42), ("maison1", 6));
 			jeu.Jouer("click maison1");
-			Assert.Contains("You need 5 friends", Texte("Info_Rien", "texttop"));
+			Assert.Contains("You need 5 friends", Jeu.Texte("Info_Rien", "texttop"));
 			jeu.Village(("QuestID", 42), ("maison1", 7));
 			jeu.Jouer("click maison1");
-			Assert.Contains("maximum level", Texte("Info_Rien", "texttop"));
+			Assert.Contains("maximum level", Jeu.Texte("Info_Rien", "texttop"));
 		}
 	}
 

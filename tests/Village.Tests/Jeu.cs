@@ -106,6 +106,12 @@ public sealed class Jeu : IDisposable
 
 	public static GameObject Objet(string nom) { return GameObject.Find(nom); }
 
+	/// <summary>The text of the child of that name.</summary>
+	public static string Texte(string parent, string enfant)
+	{
+		return Objet(parent).transform.Cast<Transform>().First(t => t.name == enfant).GetComponent<TextMesh>().text;
+	}
+
 	public static T Script<T>(string nom) { return GameObject.Find(nom).GetComponent<T>(); }
 
 	/// <summary>What the game's scripts threw in this test's games.</summary>

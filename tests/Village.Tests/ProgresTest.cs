@@ -6,11 +6,6 @@ using Xunit;
 /// <summary>Jobs 10, 11 and 12: energy, research, level and XP.</summary>
 public class ProgresTest
 {
-	static string Texte(string parent, string enfant)
-	{
-		return Jeu.Objet(parent).transform.Cast<Transform>().First(t => t.name == enfant).GetComponent<TextMesh>().text;
-	}
-
 	[Fact]
 	public void LEnergieRevientToutesLesCinqMinutes()
 	{
@@ -36,7 +31,7 @@ public class ProgresTest
 		{
 			jeu.Village(("QuestID", 42), ("Recherche", 1), ("hotel_de_ville", 3), ("Pts_techno", 3));
 			jeu.Jouer("click Recherche");
-			Assert.Equal("Level : 0/3", Texte("bouton_tech1", "niveau"));
+			Assert.Equal("Level : 0/3", Jeu.Texte("bouton_tech1", "niveau"));
 			Assert.Equal("X3", Jeu.Objet("PtsTechno").GetComponent<TextMesh>().text);
 			jeu.Jouer("click bouton_tech1");
 			Assert.True(Jeu.Objet("boutonmetier").collider2D.enabled);
@@ -44,7 +39,7 @@ public class ProgresTest
 			Assert.Equal(1, PlayerPrefs.GetInt("id0"));
 			Assert.Equal(1, Nombre_lvlxp.Pts_techno);
 			Assert.Equal(120, Nombre_endurances.quantity_max);
-			Assert.Equal("Level : 1/3", Texte("bouton_tech1", "niveau"));
+			Assert.Equal("Level : 1/3", Jeu.Texte("bouton_tech1", "niveau"));
 
 			// Too few points for the next level: nothing changes.
 			jeu.Jouer("click bouton_tech1", "click boutonmetier");
@@ -68,7 +63,7 @@ public class ProgresTest
 		{
 			jeu.Village(("QuestID", 42), ("bois", 9000), ("pierres", 9000));
 			jeu.Jouer("click Recherche");
-			Assert.Equal("Locked", Texte("Info_Bat", "TextBatAchat"));
+			Assert.Equal("Locked", Jeu.Texte("Info_Bat", "TextBatAchat"));
 			Assert.Equal(-10, Jeu.Objet("Info_technologie").transform.position.y);
 		}
 	}

@@ -23,7 +23,7 @@ public class RessourcesTest
 
 			// Too few points: nothing is paid and the tree stays dead.
 			jeu.Jouer("click Arbre1");
-			Assert.Equal("Status of tree :", Jeu.Objet("Menu_ressources").transform.Cast<Transform>().First(t => t.name == "texttop").GetComponent<TextMesh>().text);
+			Assert.Equal("Status of tree :", Jeu.Texte("Menu_ressources", "texttop"));
 			jeu.Jouer("click Menu_ressources");
 			Assert.Equal(0, Jeu.Script<ArbreScript>("Arbre1").ressources_dispo);
 			Assert.Equal(50, Nombre_divins.quantity);
