@@ -62,6 +62,11 @@ public class VillageoisTest
 			Assert.True(jeu.Attendre(() => kristy.moveactif == 0, 30));
 			Assert.Equal(101, Nombre_bois.quantity);
 
+			// A full food store: the fisher frowns (and the store sends him to rest at the spot).
+			jeu.Village(("QuestID", 42), ("bois", 80), ("nourritures", 101));
+			jeu.Jouer("click Jeanne", "click bouton_nourritures");
+			Assert.Contains(Jeu.Objet("Jeanne").transform.Cast<Transform>(), t => t.name == "PrefabEnerv(Clone)");
+
 			// A used-up resource is left for another: Kristy passes the empty stone for the next one.
 			jeu.Village(("QuestID", 42), ("bois", 80), ("P2", 0));
 			jeu.Jouer("click Kristy", "click bouton_pierres");
