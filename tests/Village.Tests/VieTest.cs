@@ -109,6 +109,14 @@ public class VieTest
 			PlayerLoop.Diffuser(shop, "OnMouseExit");
 			Assert.Equal(Color.white, shop.renderer.material.color);
 
+			// Outside Android, the plug-in's example warns once a start.
+			var journal = new System.IO.StringWriter();
+			System.IO.TextWriter erreur = Console.Error;
+			Console.SetError(journal);
+			try { jeu.Demarrer(); }
+			finally { Console.SetError(erreur); }
+			Assert.Single(journal.ToString().Split('\n'), l => l.Contains("will only work on Real Android Device"));
+
 			Transform bulle = Jeu.Objet("WarningBulle").transform;
 			WarningBulle.actualisation_info("test", Color.red);
 			jeu.Jouer("wait 5");
