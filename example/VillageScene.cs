@@ -118,25 +118,25 @@ public static class VillageScene
 
 		var fleche = Sprite("fleche", 0, 0).AddComponent<flecheScript>();
 		fleche.target = repos.transform;
-		fleche.target1 = T("bouton_pierres");
-		fleche.target3 = T("bouton_wood");
-		fleche.target5 = T("bouton_nourritures");
-		fleche.target6 = T("maison1");
-		fleche.target7 = T("AddNewVillagois");
-		fleche.target8 = T("Menu_NewVillageois");
-		fleche.target11 = T("bouton_spell");
-		fleche.target12 = T("PouvoirSpeed");
-		fleche.target13 = T("PouvoirForce");
-		fleche.target14 = T("Temple");
+		fleche.target1 = Cible("bouton_pierres");
+		fleche.target3 = Cible("bouton_wood");
+		fleche.target5 = Cible("bouton_nourritures");
+		fleche.target6 = Cible("maison1");
+		fleche.target7 = Cible("AddNewVillagois");
+		fleche.target8 = Cible("Menu_NewVillageois");
+		fleche.target11 = Cible("bouton_spell");
+		fleche.target12 = Cible("PouvoirSpeed");
+		fleche.target13 = Cible("PouvoirForce");
+		fleche.target14 = Cible("Temple");
 		fleche.target15 = repos.transform;
-		fleche.target16 = T("Arbre0");
-		fleche.target17 = T("Réserve_pierres");
-		fleche.target18 = T("maison2");
-		fleche.target19 = T("Réserve_bois");
-		fleche.target20 = T("Réserve_nourritures");
-		fleche.target24 = T("hotel_de_ville");
-		fleche.target36 = T("PouvoirTransformation");
-		fleche.fin = T("IconeQuest");
+		fleche.target16 = Cible("Arbre0");
+		fleche.target17 = Cible("Réserve_pierres");
+		fleche.target18 = Cible("maison2");
+		fleche.target19 = Cible("Réserve_bois");
+		fleche.target20 = Cible("Réserve_nourritures");
+		fleche.target24 = Cible("hotel_de_ville");
+		fleche.target36 = Cible("PouvoirTransformation");
+		fleche.fin = Cible("IconeQuest");
 	}
 
 	/// <summary>The villager "PersoGEN": ScriptVillageois, its tool, its glow and its sprite sheet.</summary>
@@ -406,7 +406,7 @@ public static class VillageScene
 		return go;
 	}
 
-	static Transform T(string nom) { return GameObject.Find(nom).transform; }
+	static Transform Cible(string nom) { return GameObject.Find(nom).transform; }
 
 	static GameObject Objet(string nom, float x, float y, Transform parent = null, float z = 0)
 	{
