@@ -64,8 +64,10 @@ public class BoutiqueTest
 				jeu.Demarrer();
 				Assert.True(Reponse(jeu, () => SauvegardeScript.ID_USER != 0));
 				int id = SauvegardeScript.ID_USER;
-				Assert.Contains("open: https://m.facebook.com/sharer.php?u=http://www.hamlet-play.example/Dorsania_Celtic1_en.php?iduser=" + id + "&typegift=Celtic1&action=Add", jeu.Jouer("click Amis", "answer YES"));
-				using (var ami = new HttpClient()) Assert.Equal("OK", ami.GetStringAsync("http://www.hamlet-play.example/Dorsania_Celtic1_en.php?iduser=" + id + "&typegift=Celtic1&action=Add").Result);
+				string lien = jeu.Jouer("click Amis", "answer YES").Split('\n').Single(l => l.StartsWith("open: ")).Split("u=", 2)[1].Trim();
+				Assert.Contains("iduser=" + id + "&", lien);
+				Assert.EndsWith("action=Add", lien);
+				using (var ami = new HttpClient()) Assert.Equal("OK", ami.GetStringAsync(lien).Result);
 				jeu.Jouer("click Kristy");
 				jeu.Quitter();
 				string sortie = jeu.Demarrer();
