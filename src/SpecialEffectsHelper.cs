@@ -176,7 +176,7 @@ public class SpecialEffectsHelper : MonoBehaviour
     }
     public void F_LightEffect(Vector3 position, Transform objperso = null)
     {
-        shotTransform = Instantiate(LightEffect, position, Quaternion.identity) as Transform;
+        shotTransform = Instantiate(LightEffect, position, Quaternion.identity).transform;
     }
 
     public void F_QUESTOK(Vector3 position)

@@ -29,6 +29,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) { return Cloner(original, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner(original, position); }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner(original, position); }
 
 		/// <summary>
 		/// Copies the object's GameObject with its children and components; references into the
