@@ -246,9 +246,6 @@ public class Techno_Bt : MonoBehaviour {
 						PlayerPrefs.SetInt(id_Recherche, niveau_actuel+1); // Renvoi les nouvelles info pour ce bouton
 						// MAJ sauvegarde mais affichage non actif
 						actualisation_info();
-						// actualisation_info has just set SacMax to 10 + level*5, and this adds 10
-						// more on top, unlike the +5 per level used on refresh.
-						Nombre_Habitants.SacMax += 10;
 						SoundEffectsHelper.Instance.MakeBuildingSoundfini();
 					}
 					else
@@ -269,9 +266,6 @@ public class Techno_Bt : MonoBehaviour {
 						PlayerPrefs.SetInt(id_Recherche, niveau_actuel+1); // Renvoi les nouvelles info pour ce bouton
 						// MAJ sauvegarde mais affichage non actif
 						actualisation_info();
-						// Speed was just reset to 1 + level*0.2 by the refresh, and this adds
-						// another 0.2 until the next refresh recomputes it.
-						Nombre_Habitants.Vitesse += 0.2f;
 						SoundEffectsHelper.Instance.MakeBuildingSoundfini();
 					}
 					else
@@ -363,9 +357,6 @@ public class Techno_Bt : MonoBehaviour {
 						PlayerPrefs.SetInt(id_Recherche, niveau_actuel+1); // Renvoi les nouvelles info pour ce bouton
 						// MAJ sauvegarde mais affichage non actif
 						actualisation_info();
-						// Lifespan was just set to 60 + 5*level by the refresh; this +5 stacks on
-						// top until the next refresh.
-						Nombre_Habitants.EsperanceVie += 5;
 						SoundEffectsHelper.Instance.MakeBuildingSoundfini();
 					}
 					else

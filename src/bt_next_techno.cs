@@ -55,15 +55,15 @@ public class bt_next_techno : MonoBehaviour
 				child.transform.renderer.enabled = true;
 			}
 		}
-		// Only TECHNO1 gets its collider turned back on here, and desactive_page0 only turns off
-		// TECHNO1's collider, so TECHNO2 and TECHNO3 keep whatever collider state they had.
 		TECHNO2.transform.renderer.enabled=true;
+		TECHNO2.collider2D.enabled=true;
 		foreach (Transform child in TECHNO2.transform) {
 			if(child.name!="OMBRE_EST_VOUS"){
 				child.transform.renderer.enabled = true;
 			}
 		}
 		TECHNO3.transform.renderer.enabled=true;
+		TECHNO3.collider2D.enabled=true;
 		foreach (Transform child in TECHNO3.transform) {
 			if(child.name!="OMBRE_EST_VOUS"){
 				child.transform.renderer.enabled = true;
@@ -82,11 +82,13 @@ public class bt_next_techno : MonoBehaviour
 		}
 		TECHNO2.gameObject.GetComponent<Techno_Bt>().desactive_validation();
 		TECHNO2.transform.renderer.enabled=false;
+		TECHNO2.collider2D.enabled=false;
 		foreach (Transform child in TECHNO2.transform) {
 			child.transform.renderer.enabled = false;
 		}
 		TECHNO3.gameObject.GetComponent<Techno_Bt>().desactive_validation();
 		TECHNO3.transform.renderer.enabled=false;
+		TECHNO3.collider2D.enabled=false;
 		foreach (Transform child in TECHNO3.transform) {
 			child.transform.renderer.enabled = false;
 		}

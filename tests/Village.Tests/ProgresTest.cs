@@ -53,6 +53,15 @@ public class ProgresTest
 			jeu.Jouer("click bt_next", "click bouton_tech4", "click boutonmetier");
 			Assert.Equal(2, PlayerPrefs.GetInt("id3"));
 			Assert.True(Jeu.Objet("pierres4").renderer.enabled);
+
+			// Each research counts its bonus once, and the hidden first page takes no taps.
+			Nombre_lvlxp.Pts_techno = 6;
+			jeu.Jouer("click bouton_tech5", "click boutonmetier");
+			Assert.Equal(65, Nombre_Habitants.EsperanceVie);
+			Assert.Contains("nothing to tap: bouton_tech2", jeu.Jouer("click bouton_tech2"));
+			jeu.Jouer("click bt_previous", "click bouton_tech2", "click boutonmetier", "click bouton_tech3", "click boutonmetier");
+			Assert.Equal(15, Nombre_Habitants.SacMax);
+			Assert.Equal(1.2f, Nombre_Habitants.Vitesse, 3);
 		}
 	}
 
