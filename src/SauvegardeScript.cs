@@ -60,7 +60,7 @@ public class SauvegardeScript : MonoBehaviour
                 {
                     Nombre_endurances.AddPoint(20 * BonusEndCur);
                     int TechnoID1 = PlayerPrefs.GetInt("id0");
-                    Nombre_endurances.quantity_max = 100 + (TechnoID1 * 20) + (ID_USER_PARTENAIRE * 10);
+                    Nombre_endurances.quantity_max = 100 + (TechnoID1 * 20) + (ID_USER_PARTENAIRETEMPS * 10);
                     WarningBulle.actualisation_info("Gain amis : " + (20 * BonusEndCur), Color.green);
                     GameObject.Find("TextAmi5").GetComponent<TextMesh> ().text = ID_USER_PARTENAIRETEMPS + "/5 amis";
                     AndroidToast.ShowToastNotification("Energie gain : " + (20 * BonusEndCur) + " (" + ID_USER_PARTENAIRETEMPS + "/5 amis)", 1);
@@ -230,10 +230,10 @@ public class SauvegardeScript : MonoBehaviour
             int bonus2 = bonus10;
             Debug.Log("GAIN ENDURANCE" + bonus2);
             // Clamps the gain so energy never passes its maximum; if already at or over the
-            // maximum, bonus2 becomes zero or negative.
+            // maximum, bonus2 becomes zero.
             if ((bonus2 + Nombre_endurances.quantity) > Nombre_endurances.quantity_max)
             {
-                bonus2 = Nombre_endurances.quantity_max - Nombre_endurances.quantity;
+                bonus2 = Math.Max(0, Nombre_endurances.quantity_max - Nombre_endurances.quantity);
             }
             // A single point is added silently so each tick of the countdown does not raise a
             // notice.
@@ -252,14 +252,15 @@ public class SauvegardeScript : MonoBehaviour
     }
     /// <summary>
     /// Stores an array as a length key plus one key per element, named by keyid followed by the
-    /// index.
+    /// index; from index 10 on a ':' parts them, so slot 1's index 10 is not slot 11's index 0.
+    /// Indexes 0 to 9 keep their keys, which earlier saves load with.
     /// </summary>
     public static void SaveStringArray(string keyid, string[] value)
     {
         PlayerPrefs.SetInt("VillageoisArray:String:L:" + keyid, value.Length);
         for (int i = 0; i < value.Length; i++)
         {
-            PlayerPrefs.SetString("VillageoisArray:String:" + keyid + i.ToString(), value[i]);
+            PlayerPrefs.SetString("VillageoisArray:String:" + keyid + (i < 10 ? "" : ":") + i.ToString(), value[i]);
         }
     }
 
@@ -341,7 +342,7 @@ public class SauvegardeScript : MonoBehaviour
         string METIER = PlayerPrefs.GetString("VillageoisArray:String:" + keyid + "8");//9
         int MOVING = int.Parse(PlayerPrefs.GetString("VillageoisArray:String:" + keyid + "9"));//10
 
-        Debug.Log("C QUOI CE FORMAT" + NOM + " SacM" + SacM + " Savvie" + VIE + " SavMetier" + METIER + " SavMoving" + MOVING + PlayerPrefs.GetString("VillageoisArray:String:" + keyid + "10"));
+        Debug.Log("C QUOI CE FORMAT" + NOM + " SacM" + SacM + " Savvie" + VIE + " SavMetier" + METIER + " SavMoving" + MOVING + PlayerPrefs.GetString("VillageoisArray:String:" + keyid + ":10"));
         // The slot number becomes the villager's save id, so re-saving writes back to the same
         // slot.
         int entryID = int.Parse(keyid);
@@ -367,7 +368,7 @@ public class SauvegardeScript : MonoBehaviour
             float num7 = difference.Seconds + 60;//INVERSE SECONDE
             secondsS = num7.ToString("00");
             float intervalbonusF = intervalbonus;
-            int num6 = (difference.Minutes + (int)intervalbonusF) - 1;//INVERSE MINUTES
+            int num6 = ((int)difference.TotalMinutes + (int)intervalbonusF) - 1;//INVERSE MINUTES
             TimerEndurance = "" + num6 + ":" + secondsS;
             // A negative minute count means a full interval has passed.
             if (num6 < 0 ) Check_gain_endurance();

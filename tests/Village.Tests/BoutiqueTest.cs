@@ -74,6 +74,7 @@ public class BoutiqueTest
 				Assert.True(Reponse(jeu, () => Nombre_endurances.quantity == 120));
 				Assert.Equal(id, SauvegardeScript.ID_USER);
 				Assert.Equal("1/5 friends", Jeu.Objet("TextAmi5").GetComponent<TextMesh>().text);
+				Assert.Equal(110, Nombre_endurances.quantity_max);
 				jeu.Quitter();
 				jeu.Demarrer();
 				Assert.True(Reponse(jeu, () => SauvegardeScript.ID_USER_LEVEL == 1));

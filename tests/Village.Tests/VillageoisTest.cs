@@ -98,6 +98,16 @@ public class VillageoisTest
 			Assert.Equal(52, Nombre_endurances.quantity);
 			Assert.Equal(4, Nombre_Habitants.quantity_max);
 			Assert.Equal(1.2f, Nombre_Habitants.Vitesse, 3);
+
+			// A villager in slot 11 keeps its name when the one in slot 1 saves.
+			jeu.Quitter();
+			SauvegardeScript.SaveStringArray("11", new[] { "Paul", "male1", "10", "1", "30", "100", "3", "-0.35", "repos", "0", "11" });
+			PlayerPrefs.Save();
+			jeu.Demarrer();
+			jeu.Jouer("click Kristy", "click bouton_pierres");
+			jeu.Quitter();
+			jeu.Demarrer();
+			Assert.NotNull(Jeu.Objet("Paul"));
 		}
 	}
 }
