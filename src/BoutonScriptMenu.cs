@@ -58,9 +58,9 @@ public class BoutonScriptMenu : MonoBehaviour {
 	void Update () {
 		if(moving>0){
 			transform.localPosition = Vector3.SmoothDamp(transform.localPosition,target, ref velocity , smoothTime);
-			// Arrival is checked on y alone, to 0.01 units. Hide and show moves keep x, so y is
-			// what changes between the rows.
-			if(Mathf.RoundToInt(transform.localPosition.y*100)==Mathf.RoundToInt(target.y*100)){
+			// Arrival is checked on x and y, to 0.01 units: a move between top-row slots changes
+			// only x.
+			if(Mathf.RoundToInt(transform.localPosition.y*100)==Mathf.RoundToInt(target.y*100) && Mathf.RoundToInt(transform.localPosition.x*100)==Mathf.RoundToInt(target.x*100)){
 				if(moving==2){
 					moving=1;
 					placement_icone(position_futur);

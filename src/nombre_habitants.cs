@@ -54,8 +54,8 @@ public class Nombre_Habitants : MonoBehaviour {
     }
 
     /// <summary>
-    /// Creates one villager. Default-valued arguments (sacM 10, vitesse 1) are swapped for the
-    /// current global values, so an explicit 10 or 1 is treated as "not given".
+    /// Creates one villager. Default-valued arguments (sacM 10, vitesse 1, vie 100) are swapped for
+    /// the current global values, so an explicit 10, 1 or 100 is treated as "not given".
     /// </summary>
     public static void New_Villageois(string nom = null, string idperso = null, int sacM = 10, float vitesse = 1f, int age = 20, int vie = 100, float posX = 0, float posY = 0, string metier = "repos", int moving = 0, int IDGENERE = 0)
     {
@@ -69,7 +69,7 @@ public class Nombre_Habitants : MonoBehaviour {
             vitesse = Vitesse;
         }
 
-        if (VieMax == 60)
+        if (vie == 100)
         {
             vie = VieMax;
         }

@@ -63,7 +63,10 @@ public class ConstructionTest
 			jeu.Village(("QuestID", 42), ("maison1", 1));
 			string prix = jeu.Jouer("click AddNewVillagois");
 			Assert.Contains("TextPrixNourritureNewHab: x27", prix);
+			// A new villager starts with the village's maximum health.
+			Nombre_Habitants.VieMax = 120;
 			string sortie = jeu.Jouer("click Menu_NewVillageois");
+			Assert.Contains(PlayerLoop.Objets, g => g.tag == "Player" && g.GetComponent<ScriptVillageois>().vie == 120);
 			Assert.Equal(63, Nombre_nourritures.quantity);
 			Assert.Equal(4, Nombre_Habitants.quantity);
 			Assert.Equal(6, Nombre_lvlxp.xp);

@@ -38,6 +38,11 @@ public class PouvoirsTest
 			jeu.Jouer("click PouvoirTransformation");
 			Assert.Equal(31, Nombre_divins.quantity);
 			Assert.True(Triste());
+
+			// The temple grows meanwhile: back on the jobs, the prayer icon slides to its slot.
+			Nombre_divins.quantity_max = 400;
+			jeu.Jouer("click bouton_spell", "wait 1", "click Jeanne", "wait 1");
+			Assert.Equal(1.6f, Jeu.Objet("bouton_prier").transform.localPosition.x, 1);
 		}
 	}
 
