@@ -147,7 +147,7 @@ public class FleauxScript : MonoBehaviour
 			WarningBulle.actualisation_info("Fleaux : Les Chauves-souris\n volent vos pierres.", Color.red);
 			if (SauvegardeScript.Langue != "French")
 			{
-				WarningBulle.actualisation_info("Plague : Bats\n are stealing your stones." + tempvalint, Color.red);
+				WarningBulle.actualisation_info("Plague : Bats\n are stealing your stones.", Color.red);
 			}
 			TemporaireFLEAUX = (GameObject)Instantiate(FleauN5);
 			TemporaireFLEAUX.name = "chauve";

@@ -139,7 +139,6 @@ public class LancerUnMenu : MonoBehaviour {
 				// For 5 coins this adds a named angel villager and then centres the camera on
 				// AllStuff2_13.
 				Nombre_Habitants.New_Villageois("Super Angel", "Angel2B", 40, 2,20 , 100, 0,0, "repos",0,0);
-					AndroidToast.ShowToastNotification("Un ange est arrivé",1); 
 				if (SauvegardeScript.Langue == "French") {
 					AndroidToast.ShowToastNotification("Un ange est arrivé",1); 
 				} else {

@@ -66,8 +66,8 @@ public class MenuScript : MonoBehaviour {
 			if(boispierrenourriture=="pouvoir"){
 				SoundEffectsHelper.Instance.MakeClicSound();
 				// Opening the powers menu needs more than 29 divine points, the price of the
-				// cheapest power checked here.
-				if(Nombre_divins.quantity>29){
+				// cheapest power checked here; going back to the jobs needs none.
+				if(Nombre_divins.quantity>29 || Menu_current=="pouvoir"){
 					if(Quest_bt_script.Quest_current==11){
 						Quest_bt_script.NextQuest();
 					}
@@ -231,9 +231,9 @@ public class MenuScript : MonoBehaviour {
 		
 		deplace_icone(GameObject.Find("PouvoirSpeed"),0);
 		deplace_icone(GameObject.Find("PouvoirForce"),0);
-		// The transformation icon is hidden here from quest 36 on, but shown in
-		// Affiche_pouvoirSpell from quest 35 on.
-		if(Quest_bt_script.Quest_current>35){
+		// The transformation icon is shown in Affiche_pouvoirSpell, and hidden here, from quest
+		// 35 on.
+		if(Quest_bt_script.Quest_current>=35){
 			deplace_icone(GameObject.Find("PouvoirTransformation"),0);
 		}
 	}
@@ -260,7 +260,7 @@ public class MenuScript : MonoBehaviour {
 			Menu_current="metier";
 			deplace_icone(GameObject.Find("PouvoirSpeed"),0);
 			deplace_icone(GameObject.Find("PouvoirForce"),0);
-			if(Quest_bt_script.Quest_current>35){
+			if(Quest_bt_script.Quest_current>=35){
 				deplace_icone(GameObject.Find("PouvoirTransformation"),0);
 			}
 			deplace_icone(GameObject.Find("bouton_wood"),-1);

@@ -150,14 +150,14 @@ public class ScriptVillageois : MonoBehaviour {
 					// stops.
 					if (stop_in_x < transform.position.x){
 						transform.position = new Vector3(stop_in_x, transform.position.y, transform.position.z);
-									// Later rows sit higher and further back. For id_save above 29
+									// Later rows sit higher and further back. For id_save above 25
 									// both blocks run, adding 0.6 in y and 3 in z in total.
 									if (id_save>14){
 									float endY = transform.position.y + 0.2f;
 									float endZ = transform.position.z + 1f;
 									transform.position = new Vector3(stop_in_x, endY, endZ);
 									}
-									if (id_save>29){
+									if (id_save>25){
 									float endY = transform.position.y + 0.4f;
 									float endZ = transform.position.z + 2f;
 									transform.position = new Vector3(stop_in_x, endY, endZ);

@@ -537,10 +537,8 @@ public class Zone_BatimentsScript : MonoBehaviour {
 
 
 			int dayble = PlayerPrefs.GetInt("bleDay");
-			// The harvest is gated on the day of the month only. The same day number in a later
-			// month counts as already harvested, and a month with a different day number resets
-			// it.
-			if(dayble == System.DateTime.Now.Day){
+			// The harvest is gated on the date, counted in days since year 1.
+			if(dayble == (System.DateTime.Today - System.DateTime.MinValue).Days){
 				Menu = GameObject.Find("Info_Rien") ;
 				Achat_BatScript Achat_Script = Menu.gameObject.GetComponent<Achat_BatScript>();
 				message = "Le Blé pousse \n revenez demain";
@@ -559,7 +557,7 @@ public class Zone_BatimentsScript : MonoBehaviour {
 					child.transform.renderer.enabled = false ; 
 				}
 				
-				PlayerPrefs.SetInt("bleDay" , System.DateTime.Now.Day  );
+				PlayerPrefs.SetInt("bleDay" , (System.DateTime.Today - System.DateTime.MinValue).Days  );
 				// The float overload of Random.Range is used, so the range includes both ends and
 				// the result is cut to an int. Farm level 4 gives 200 to 400 food.
 				int quantite_blé = (int)UnityEngine.Random.Range((lvl_farm*50),(lvl_farm*100));

@@ -71,18 +71,13 @@ public class Nombre_lvlxp : MonoBehaviour
 			}
 			Nombre_endurances.AddPoint (25);	
 		}
-
-		if (Nombre_endurances.quantity > 75) 
+		else if (Nombre_endurances.quantity > 75) 
 		{
 			WarningBulle.actualisation_info("Niveau supérieur  Gain : \n 1 pts de recherche", Color.green);
-			
+			if (SauvegardeScript.Langue != "French") {
+				WarningBulle.actualisation_info("Level Up ! You Win: \n 1 pts of research", Color.green);
+			}
 		}
-		// Outside French this English message is always shown, including the energy line even when
-		// no energy was given.
-		if (SauvegardeScript.Langue != "French") {
-			WarningBulle.actualisation_info("Level Up ! You Win: \n 1 pts of research \n/ Energy +25", Color.green);
-			
-		}		
 	}
 	
 	void Start ()

@@ -20,7 +20,7 @@ public class VieTest
 			jeu.Village(("QuestID", 42), ("Réserve_nourritures", 4));
 			jeu.Jouer("click Champble");
 			Assert.InRange(Nombre_nourritures.quantity, 290, 490);
-			Assert.Equal(DateTime.Now.Day, PlayerPrefs.GetInt("bleDay"));
+			Assert.Equal((DateTime.Today - DateTime.MinValue).Days, PlayerPrefs.GetInt("bleDay"));
 			int nourriture = Nombre_nourritures.quantity;
 			jeu.Jouer("click Champble");
 			Assert.Equal("Wheat growing, \n come back tomorrow", Panneau());
