@@ -71,9 +71,9 @@ public class Techno_Bt : MonoBehaviour {
 		}
 		if(id_Recherche == "id0")
 		{
-			// Stats are rebuilt from the saved level on every refresh, e.g. level 2 gives 100 +
-			// 2*20 = 140 energy.
-			Nombre_endurances.quantity_max = 100 + niveau_actuel *20;
+			// Stats are rebuilt from the saved level on every refresh, with 10 a friend as at the
+			// start, e.g. level 2 with one friend gives 100 + 2*20 + 10 = 150 energy.
+			Nombre_endurances.quantity_max = 100 + niveau_actuel *20 + PlayerPrefs.GetInt("ID_USER_PARTENAIRE") *10;
 			if(Application.systemLanguage.ToString() != "French")
 			{
 				foreach (Transform child in transform)

@@ -79,6 +79,7 @@ public class BoutiqueTest
 				jeu.Demarrer();
 				Assert.True(Reponse(jeu, () => SauvegardeScript.ID_USER_LEVEL == 1));
 				Assert.Equal(120, Nombre_endurances.quantity);
+				Assert.Equal(110, Nombre_endurances.quantity_max);
 
 				// The ranking shows from level 6 on.
 				jeu.Jouer("click OnlineLVL");
