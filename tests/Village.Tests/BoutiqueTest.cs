@@ -4,7 +4,7 @@ using System.Net.Http;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 13, 14, 15 and 19: the shop, the online account, the rating popup and the ads.</summary>
+/// <summary>The shop, the online account, the rating popup and the ads.</summary>
 public class BoutiqueTest
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 5, 6 and 20: building and upgrading, new villagers, the reset and the god building.</summary>
+/// <summary>Building and upgrading, new villagers, the reset and the god building.</summary>
 public class ConstructionTest
 {
 	[Fact]

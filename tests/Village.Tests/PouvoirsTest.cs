@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 4: the powers, and their refusals.</summary>
+/// <summary>The powers, and their refusals.</summary>
 public class PouvoirsTest
 {
 	static bool Triste() { return PlayerLoop.Objets.Any(g => g.name == "Sad_Object(Clone)"); }

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 10, 11 and 12: energy, research, level and XP.</summary>
+/// <summary>Energy, research, level and XP.</summary>
 public class ProgresTest
 {
 	[Fact]

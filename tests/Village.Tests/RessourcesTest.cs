@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 7 and 8: restoring a resource, and the plagues.</summary>
+/// <summary>Restoring a resource, and the plagues.</summary>
 public class RessourcesTest
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 9: the tutorial's quests, their texts, their side effects and the arrow.</summary>
+/// <summary>The tutorial's quests, their texts, their side effects and the arrow.</summary>
 public class TutorielTest
 {
 	[Fact]

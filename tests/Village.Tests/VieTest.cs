@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 16, 17, 18 and 21: the daily wheat, the map and panels, villagers' lives, and what the player sees.</summary>
+/// <summary>The daily wheat, the map and panels, villagers' lives, and what the player sees.</summary>
 public class VieTest
 {
 	static string Panneau() { return Jeu.Objet("Info_Rien").GetComponentInChildren<TextMesh>().text; }

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 2 and 3: continuing a village, and giving a villager a job.</summary>
+/// <summary>Continuing a village, and giving a villager a job.</summary>
 public class VillageoisTest
 {
 	[Fact]
