@@ -161,8 +161,8 @@ public class Quest_bt_script : MonoBehaviour
 		else if (this.IdQuest == 16)
 		{
 			this.text_temp_quest = "Oh, non ! Il n'y a ,\n plus de ressources sur cet arbre \n mais grace à ma magie nous  \n allons le faire renaitre ! Clique \ndessus et restaure-le";
-			GameObject gameObject = GameObject.Find("Arbre0");
-			ArbreScript arbreScript = gameObject.gameObject.GetComponent<ArbreScript>();
+			GameObject arbre = GameObject.Find("Arbre0");
+			ArbreScript arbreScript = arbre.gameObject.GetComponent<ArbreScript>();
 			// Marks the tree as depleted (-1) before animating, so that it shows as needing
 			// restoration.
 			arbreScript.ressources_dispo = -1;
@@ -191,8 +191,8 @@ public class Quest_bt_script : MonoBehaviour
 		else if (this.IdQuest == 20)
 		{
 			this.text_temp_quest = "Nous avons besoin, d'un  \n meilleur stock de nourriture. \n La pluie augmente la  \nconsommation de nourriture\n des villageois. \n ";
-			GameObject gameObject2 = GameObject.Find("EVENT_FLEAUX");
-			FleauxScript fleauxScript = gameObject2.gameObject.GetComponent<FleauxScript>();
+			GameObject FLEAUX = GameObject.Find("EVENT_FLEAUX");
+			FleauxScript fleauxScript = FLEAUX.gameObject.GetComponent<FleauxScript>();
 			fleauxScript.active_Fleau("pluie");
 		}
 		else if (this.IdQuest == 21)
@@ -210,9 +210,9 @@ public class Quest_bt_script : MonoBehaviour
 		else if (this.IdQuest == 24)
 		{
 			this.text_temp_quest = "Oh, non ! Il y a le feu \n au marché,\n le bois part en fumée. \n Vite, clique dessus \npour l'éteindre ! \n \n ";
-			GameObject gameObject3 = GameObject.Find("EVENT_FLEAUX");
-			FleauxScript fleauxScript2 = gameObject3.gameObject.GetComponent<FleauxScript>();
-			fleauxScript2.active_Fleau("fire");
+			GameObject FLEAUX = GameObject.Find("EVENT_FLEAUX");
+			FleauxScript fleauxScript = FLEAUX.gameObject.GetComponent<FleauxScript>();
+			fleauxScript.active_Fleau("fire");
 		}
 		else if (this.IdQuest == 25)
 		{
@@ -322,18 +322,18 @@ public class Quest_bt_script : MonoBehaviour
 		}
 		else if (this.IdQuest == 42)
 		{
-			// Range with int arguments excludes the maximum, so num is 1, 2 or 3, and exactly one
-			// closing message is picked.
-			int num = UnityEngine.Random.Range(1, 4);
-			if (num == 1)
+			// Range with int arguments excludes the maximum, so hazard is 1, 2 or 3, and exactly
+			// one closing message is picked.
+			int hazard = UnityEngine.Random.Range(1, 4);
+			if (hazard == 1)
 			{
 				this.text_temp_quest = "Maintenat que tu as les bases\n de la gestion,\n je te laisse continuer\n à agrandir ton village. \nEssaie d'avoir + de 15 villageois.";
 			}
-			if (num == 2)
+			if (hazard == 2)
 			{
 				this.text_temp_quest = "Il n'y plus de quetes\n pour le moment. \nEncourage Celtic Village\n, en notant le jeu sur\n Google Play.";
 			}
-			if (num == 3)
+			if (hazard == 3)
 			{
 				this.text_temp_quest = "Merci d'avoir joué \n à Celtic Village II. \nBeaucoup des mises à jour \n arrivent prochainement !\nSi tu aimes, note le jeu.";
 			}
@@ -425,8 +425,8 @@ public class Quest_bt_script : MonoBehaviour
 		else if (this.IdQuest == 16)
 		{
 			this.text_temp_quest = "Oh no! There are no more\n resources for this tree;\n but thanks to my magic \nwe can replenish it.\n Click to restore it!";
-			GameObject gameObject = GameObject.Find("Arbre0");
-			ArbreScript arbreScript = gameObject.gameObject.GetComponent<ArbreScript>();
+			GameObject arbre = GameObject.Find("Arbre0");
+			ArbreScript arbreScript = arbre.gameObject.GetComponent<ArbreScript>();
 			arbreScript.ressources_dispo = -1;
 			arbreScript.animation_arbre();
 			SpecialEffectsHelper.Instance.F_LightEffect(this.ZonePtsDivins.transform.position, this.ZonePtsDivins.transform);
@@ -451,8 +451,8 @@ public class Quest_bt_script : MonoBehaviour
 		else if (this.IdQuest == 20)
 		{
 			this.text_temp_quest = "We need a \n larger food stock.\n The rain increases \nthe villagers' food consumption.";
-			GameObject gameObject2 = GameObject.Find("EVENT_FLEAUX");
-			FleauxScript fleauxScript = gameObject2.gameObject.GetComponent<FleauxScript>();
+			GameObject FLEAUX = GameObject.Find("EVENT_FLEAUX");
+			FleauxScript fleauxScript = FLEAUX.gameObject.GetComponent<FleauxScript>();
 			fleauxScript.active_Fleau("pluie");
 		}
 		else if (this.IdQuest == 21)
@@ -470,9 +470,9 @@ public class Quest_bt_script : MonoBehaviour
 		else if (this.IdQuest == 24)
 		{
 			this.text_temp_quest = "Oh no! There is a fire \n in the Marketplace.\n All the wood is in smoke. \nQuick, click on it \n to extinguish";
-			GameObject gameObject3 = GameObject.Find("EVENT_FLEAUX");
-			FleauxScript fleauxScript2 = gameObject3.gameObject.GetComponent<FleauxScript>();
-			fleauxScript2.active_Fleau("fire");
+			GameObject FLEAUX = GameObject.Find("EVENT_FLEAUX");
+			FleauxScript fleauxScript = FLEAUX.gameObject.GetComponent<FleauxScript>();
+			fleauxScript.active_Fleau("fire");
 		}
 		else if (this.IdQuest == 25)
 		{
@@ -577,16 +577,16 @@ public class Quest_bt_script : MonoBehaviour
 		}
 		else if (this.IdQuest == 42)
 		{
-			int num = UnityEngine.Random.Range(1, 4);
-			if (num == 1)
+			int hazard = UnityEngine.Random.Range(1, 4);
+			if (hazard == 1)
 			{
 				this.text_temp_quest = "Now you have the \nbasics of management, \n I let you continue \n expanding your village. \nTry to have over 15 villagers.";
 			}
-			if (num == 2)
+			if (hazard == 2)
 			{
 				this.text_temp_quest = "There are no more quests \n available at present. \nEncourage Celtic Village II\n by rating the game\n on Google Play";
 			}
-			if (num == 3)
+			if (hazard == 3)
 			{
 				this.text_temp_quest = "Thank you for playing \n Celtic Village II!\n New updates \n coming soon. \nIf you enjoyed,\n please rate the game!";
 			}
@@ -658,13 +658,7 @@ public class Quest_bt_script : MonoBehaviour
 			{
 				this.TIME_AFFICHE = Time.time + 20f;
 				this.target = new Vector3(-1f, this.AngelInfo.transform.localPosition.y, this.AngelInfo.transform.localPosition.z);
-				Debug.Log(string.Concat(new object[]
-				{
-					"POS X ",
-					this.AngelInfo.transform.localPosition.x,
-					"BAKCKCK IN ",
-					this.backIn
-				}));
+				Debug.Log("POS X " + this.AngelInfo.transform.localPosition.x + "BAKCKCK IN " + this.backIn);
 				// Pushes the panel right by 1 when it already sits at x <= 0. Without this,
 				// SmoothDamp toward x = -1 could leave it past the "Affiche" stop test (x < -1) at
 				// once, or never let it reach that test.
