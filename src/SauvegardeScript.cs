@@ -59,8 +59,8 @@ public class SauvegardeScript : MonoBehaviour
                 if (BonusEndCur > 0 && ID_USER_PARTENAIRETEMPS < 6)
                 {
                     Nombre_endurances.AddPoint(20 * BonusEndCur);
-                    int TechnoID1 = PlayerPrefs.GetInt("id0");
-                    Nombre_endurances.quantity_max = 100 + (TechnoID1 * 20) + (ID_USER_PARTENAIRETEMPS * 10);
+                    int TechnoID0 = PlayerPrefs.GetInt("id0");
+                    Nombre_endurances.quantity_max = 100 + (TechnoID0 * 20) + (ID_USER_PARTENAIRETEMPS * 10);
                     WarningBulle.actualisation_info("Gain amis : " + (20 * BonusEndCur), Color.green);
                     GameObject.Find("TextAmi5").GetComponent<TextMesh> ().text = ID_USER_PARTENAIRETEMPS + "/5 amis";
                     AndroidToast.ShowToastNotification("Energie gain : " + (20 * BonusEndCur) + " (" + ID_USER_PARTENAIRETEMPS + "/5 amis)", 1);
@@ -129,8 +129,7 @@ public class SauvegardeScript : MonoBehaviour
 
         }
 
-        string s = "DATE";
-        print(s + DateTime.Now.Ticks);
+        print("DATE" + DateTime.Now.Ticks);
 
        // NEW STORY
 
@@ -216,10 +215,9 @@ public class SauvegardeScript : MonoBehaviour
         int minutesonline = difference.Days * 24 * 60 + difference.Hours * 60 + difference.Minutes; //450 minutes from last game
 
         print("MINUTES DEPUIS LAST GAME : " + minutesonline);
-        float intervalbonusF = intervalbonus;
 
         int bonus10 = 0; //////GAIN D'ENDURANCE DE BASE
-        bonus10 = Mathf.Abs((int)(minutesonline / intervalbonusF));
+        bonus10 = Mathf.Abs((int)(minutesonline / intervalbonus));
 
         // One extra point when the leftover seconds read 59, which the per-second countdown can
         // otherwise miss.
@@ -274,23 +272,23 @@ public class SauvegardeScript : MonoBehaviour
     public static void SaveGameObject_Hab(GameObject hab)
     {
 
-        ScriptVillageois test = hab.GetComponent<ScriptVillageois>();
+        ScriptVillageois script = hab.GetComponent<ScriptVillageois>();
 
         string[] stringArray = new string[11] {
-            test.nom,                               //1 
-            test.GetComponentInChildren<perso3>().persoRessourcesName,                 //2
-            "" + test.SacMax,                       //3
-            "" + test.speed,                        //4   
-            "" + test.age,                          //5
-            "" + test.vie,                          //6
-            "" + test.transform.position.x,         //7
-            "" + test.transform.position.y,         //8
-            "" + test.lieu_direction,               //9
-            "" + test.moveactif,                    //10
-            "" + test.id_save                       //11
+            script.nom,                             //1 
+            script.GetComponentInChildren<perso3>().persoRessourcesName,               //2
+            "" + script.SacMax,                     //3
+            "" + script.speed,                      //4   
+            "" + script.age,                        //5
+            "" + script.vie,                        //6
+            "" + script.transform.position.x,       //7
+            "" + script.transform.position.y,       //8
+            "" + script.lieu_direction,             //9
+            "" + script.moveactif,                  //10
+            "" + script.id_save                     //11
         };
 
-        SaveStringArray("" + test.id_save, stringArray);
+        SaveStringArray("" + script.id_save, stringArray);
     }
     /// <summary>
     /// Returns the first free slot from 1 to 99, or 0 when all are taken; setting i to 100 ends the
@@ -365,13 +363,12 @@ public class SauvegardeScript : MonoBehaviour
             // Old minus now is negative, so adding 60 to the seconds and the interval to the
             // minutes turns it into a countdown to the next point.
             TimeSpan difference = oldDate.Subtract(currentDate);
-            float num7 = difference.Seconds + 60;//INVERSE SECONDE
-            secondsS = num7.ToString("00");
-            float intervalbonusF = intervalbonus;
-            int num6 = ((int)difference.TotalMinutes + (int)intervalbonusF) - 1;//INVERSE MINUTES
-            TimerEndurance = "" + num6 + ":" + secondsS;
+            float secondes = difference.Seconds + 60;//INVERSE SECONDE
+            secondsS = secondes.ToString("00");
+            int minutes = ((int)difference.TotalMinutes + (int)intervalbonus) - 1;//INVERSE MINUTES
+            TimerEndurance = "" + minutes + ":" + secondsS;
             // A negative minute count means a full interval has passed.
-            if (num6 < 0 ) Check_gain_endurance();
+            if (minutes < 0 ) Check_gain_endurance();
 
 
             }
