@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Diagnostics;
 
 /// <summary>
 /// Player level and experience, saved under "xp", "lvl" and "Pts_techno"; also animates the level
@@ -91,7 +90,7 @@ public class Nombre_lvlxp : MonoBehaviour
 		}
 		 
 		xpnext = (int) (Mathf.Pow (lvl, 2) * 2 + 100);
-		UnityEngine.Debug.Log ("------------------------------------------>XP : "+xp+"/"+xpnext);
+		Debug.Log ("------------------------------------------>XP : "+xp+"/"+xpnext);
 		
 		target = new Vector3 (transform.localPosition.x, transform.localPosition.y, transform.localPosition.z);
 		
@@ -105,13 +104,13 @@ public class Nombre_lvlxp : MonoBehaviour
 		
 		
 		
-		UnityEngine.Debug.Log ("------------------------------------------>XP : "+xp+"/"+xpnext);
+		Debug.Log ("------------------------------------------>XP : "+xp+"/"+xpnext);
 		Menu = GameObject.Find ("Info_lvl");
 		if (Menu == null) {
-			UnityEngine.Debug.Log ("RIEN TROUVE EN INFO..DS..SD");
+			Debug.Log ("RIEN TROUVE EN INFO..DS..SD");
 		} else {
-			UnityEngine.Debug.Log (" TROUVE EN INFO..DS..SD");
-			GameObject FLEAUX = GameObject.Find ("Camera");
+			Debug.Log (" TROUVE EN INFO..DS..SD");
+			GameObject camera = GameObject.Find ("Camera");
 			
 			GameObject.Find("textlvl").GetComponent<TextMesh>().text = "Niveau : " + lvl;
 			GameObject.Find("textxp").GetComponent<TextMesh>().text ="Exp : "+xp+" / " + xpnext; 
@@ -129,7 +128,7 @@ public class Nombre_lvlxp : MonoBehaviour
 			}
 			
 			
-			Menu.gameObject.transform.position = new Vector3 (FLEAUX.gameObject.transform.position.x - 3.0f, FLEAUX.gameObject.transform.position.y+0.5f, Menu.gameObject.transform.position.z);
+			Menu.gameObject.transform.position = new Vector3 (camera.gameObject.transform.position.x - 3.0f, camera.gameObject.transform.position.y+0.5f, Menu.gameObject.transform.position.z);
 
 		}
 	}
