@@ -68,8 +68,8 @@ public class Cree_hab_sort : MonoBehaviour {
 			if (Nombre_divins.quantity >= prix ) {
 				SoundEffectsHelper.Instance.MakeRezRessSound();
 				// Needs a scene object named EVENT_FLEAUX that carries FleauxScript.
-				GameObject MonoScript = GameObject.Find("EVENT_FLEAUX");
-				FleauxScript fscript = MonoScript.gameObject.GetComponent<FleauxScript>();
+				GameObject FLEAUX = GameObject.Find("EVENT_FLEAUX");
+				FleauxScript fscript = FLEAUX.gameObject.GetComponent<FleauxScript>();
 				// "0" ends whichever plague is running.
 				fscript.active_Fleau("0");
 				Nombre_divins.SubPoint(prix);
