@@ -17,7 +17,7 @@ public class Zone_BatimentsScript : MonoBehaviour {
 	public int temps_de_construction = 5 ;
 	GameObject Menu ;
 	float movingcam ;
-	GameObject shotTransform;
+	GameObject texte_pourcentage;
 
 	public float prixdiffculte = 1.1f;
 	public static int nv_bat_marche ;
@@ -208,7 +208,7 @@ public class Zone_BatimentsScript : MonoBehaviour {
 				}
 				temps_de_construction_temp = temps_de_construction ;
 				PourcentageBuild = PourcentageBuild+1 ;
-				shotTransform.GetComponent<TextMesh> ().text = PourcentageBuild+"%"  ;
+				texte_pourcentage.GetComponent<TextMesh> ().text = PourcentageBuild+"%"  ;
 			}
 			// construction terminé
 			if(PourcentageBuild == 100){ 
@@ -218,7 +218,7 @@ public class Zone_BatimentsScript : MonoBehaviour {
 				// The instantiated progress label is destroyed. The template "Buildpourc_text"
 				// stays in the scene and is cleared and moved off-screen at y = -5, because
 				// build_Accord clones it for the next construction.
-				Destroy(shotTransform) ;
+				Destroy(texte_pourcentage) ;
 				foreach(Transform child in transform)
 				{
 					if(child.name == nom_bat){
@@ -417,9 +417,9 @@ public class Zone_BatimentsScript : MonoBehaviour {
 			// never upgraded past level 1 through this slot.
 			if(lvl_bat >= 1){
 				Menu = GameObject.Find("Info_technologie") ;
-				GameObject Achat_Script_tech = GameObject.Find("bouton_tech1") ;
-				Techno_Bt Achat_Script2 = Achat_Script_tech.gameObject.GetComponent<Techno_Bt>();
-				Achat_Script2.actualisation_info() ;
+				GameObject bouton_tech1 = GameObject.Find("bouton_tech1") ;
+				Techno_Bt techno = bouton_tech1.gameObject.GetComponent<Techno_Bt>();
+				techno.actualisation_info() ;
 				// This panel is centred on the object found as "Camera", not on the slot.
 				Menu.gameObject.transform.position = new Vector3(Camera.gameObject.transform.position.x  ,Camera.gameObject.transform.position.y ,Menu.gameObject.transform.position.z) ;
 				return ;
@@ -558,9 +558,9 @@ public class Zone_BatimentsScript : MonoBehaviour {
 				}
 				
 				PlayerPrefs.SetInt("bleDay" , (System.DateTime.Today - System.DateTime.MinValue).Days  );
-				// The float overload of Random.Range is used, so the range includes both ends and
-				// the result is cut to an int. Farm level 4 gives 200 to 400 food.
-				int quantite_blé = (int)UnityEngine.Random.Range((lvl_farm*50),(lvl_farm*100));
+				// The int overload of Random.Range is used, so the upper end is left out. Farm
+				// level 4 gives 200 to 399 food.
+				int quantite_blé = UnityEngine.Random.Range((lvl_farm*50),(lvl_farm*100));
 				Nombre_nourritures.AddPoint(quantite_blé);
 				SpecialEffectsHelper.Instance.Animation_Enerv(transform.position,transform,"PlusNourriture",quantite_blé);
 				
@@ -685,18 +685,18 @@ public class Zone_BatimentsScript : MonoBehaviour {
 			// fleaux activé == menu special
 			if(FleauxScript.Fleaux_current == "fire"){
 				Menu = GameObject.Find("Menu_ressources") ;
-				Cree_hab_sort Achat_Script = Menu.gameObject.GetComponent<Cree_hab_sort>();
-				Achat_Script.NOMBAT = "MARCHE";
-				Achat_Script.Batiments_selected = gameObject ;
-				Achat_Script.Quelle_Action = "fire";
-				Achat_Script.Nb_Hab = string.Empty;
-				Achat_Script.texttop = "Batiment en feu !!";;
-				Achat_Script.TextBatAchat = "Eteindre";
+				Cree_hab_sort scriptmenu = Menu.gameObject.GetComponent<Cree_hab_sort>();
+				scriptmenu.NOMBAT = "MARCHE";
+				scriptmenu.Batiments_selected = gameObject ;
+				scriptmenu.Quelle_Action = "fire";
+				scriptmenu.Nb_Hab = string.Empty;
+				scriptmenu.texttop = "Batiment en feu !!";;
+				scriptmenu.TextBatAchat = "Eteindre";
 				if(SauvegardeScript.Langue != "French"){
-					Achat_Script.texttop  = "Building on fire";
-					Achat_Script.TextBatAchat = "Put out the fire";
+					scriptmenu.texttop  = "Building on fire";
+					scriptmenu.TextBatAchat = "Put out the fire";
 				}
-				Achat_Script.actualisation_des_champs() ;
+				scriptmenu.actualisation_des_champs() ;
 				
 				Menu.gameObject.transform.position = new Vector3(gameObject.transform.position.x , gameObject.transform.position.y+1 ,Menu.gameObject.transform.position.z) ;
 				return ;
@@ -743,8 +743,7 @@ public class Zone_BatimentsScript : MonoBehaviour {
 		// Menu is whichever panel was found last in this click, or one from an earlier click. That
 		// panel's button is relabelled to show the build is in progress.
 		if(en_construction){
-			GameObject Achat_Script = Menu.gameObject ;
-			Achat_BatScript menu_description = Achat_Script.gameObject.GetComponent<Achat_BatScript>();
+			Achat_BatScript menu_description = Menu.gameObject.GetComponent<Achat_BatScript>();
 			menu_description.textbatachat = "En construction";
 			if(SauvegardeScript.Langue != "French"){menu_description.textbatachat = "Under construction";}
 			menu_description.actualisation_des_champs() ;
@@ -765,12 +764,12 @@ public class Zone_BatimentsScript : MonoBehaviour {
 		GameObject NomPourcentageBuild = GameObject.Find("Buildpourc_text");
 		// The shared "Buildpourc_text" template is cloned, so each building in progress has its
 		// own percentage label. Update destroys the clone when it finishes.
-		shotTransform = Instantiate(NomPourcentageBuild, transform.position, Quaternion.identity) as GameObject;
-				shotTransform.GetComponent<TextMesh> ().text = "0%"  ;
+		texte_pourcentage = Instantiate(NomPourcentageBuild, transform.position, Quaternion.identity);
+				texte_pourcentage.GetComponent<TextMesh> ().text = "0%"  ;
 				
-				shotTransform.GetComponentInChildren<ParticleSystem> ().loop = true;
-				shotTransform.GetComponentInChildren<ParticleSystem> ().Play();
+				texte_pourcentage.GetComponentInChildren<ParticleSystem> ().loop = true;
+				texte_pourcentage.GetComponentInChildren<ParticleSystem> ().Play();
 				Vector3 temppos = new Vector3(transform.position.x ,transform.position.y+0.2f,2);
-				shotTransform.transform.position = temppos;
+				texte_pourcentage.transform.position = temppos;
 	}
 }
