@@ -53,7 +53,7 @@ public class SpecialEffectsHelper : MonoBehaviour
     public void Animation_eclair(Vector3 position)
     {
 
-        shotTransform = Instantiate(PrefabEclair, position, Quaternion.identity) as Transform;
+        shotTransform = Instantiate(PrefabEclair, position, Quaternion.identity);
        
     }
 
@@ -65,7 +65,7 @@ public class SpecialEffectsHelper : MonoBehaviour
     {
      
 
-        shotTransform = Instantiate(PrefabEnerv, position, Quaternion.identity) as Transform;
+        shotTransform = Instantiate(PrefabEnerv, position, Quaternion.identity);
         shotTransform.parent = objperso;
         shotTransform.GetComponentInChildren<TextMesh>().text = string.Empty;
 
@@ -120,7 +120,7 @@ public class SpecialEffectsHelper : MonoBehaviour
 
     public void Animation_faim(Vector3 positionX, Transform objperso = null)
     {
-        shotTransform = Instantiate(PrefabFaim, positionX, Quaternion.identity) as Transform;
+        shotTransform = Instantiate(PrefabFaim, positionX, Quaternion.identity);
         shotTransform.parent = objperso;
 
     }
@@ -190,12 +190,6 @@ public class SpecialEffectsHelper : MonoBehaviour
     /// </summary>
     private ParticleSystem instantiate(ParticleSystem prefab, Vector3 position)
     {
-        ParticleSystem newParticleSystem = Instantiate (
-            prefab,
-            position,
-            Quaternion.identity
-        ) 
-                as ParticleSystem;
-        return newParticleSystem;
+        return Instantiate(prefab, position, Quaternion.identity);
     }
 }
