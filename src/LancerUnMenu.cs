@@ -38,17 +38,16 @@ public class LancerUnMenu : MonoBehaviour {
 
 			if (Quest_bt_script.Quest_current == 7){Quest_bt_script.NextQuest();} //Quest
 			// The villager price is three times the squared population: 4 villagers cost 48 food.
-			int newprixVillageois = ((int) Mathf.Pow(Nombre_Habitants.quantity, 2))*3;
-			Nombre_Habitants.PrixNewVillageois = newprixVillageois;
+			Nombre_Habitants.PrixNewVillageois = ((int) Mathf.Pow(Nombre_Habitants.quantity, 2))*3;
 			// This branch needs the Menu_NewVillageois object to have been found.
 			Cree_hab_sort script = gamenu.gameObject.GetComponent<Cree_hab_sort>();
 			script.prix = Nombre_Habitants.PrixNewVillageois;
 			
-			GameObject gamenuSelected2 = GameObject.Find("TextPrixNourritureNewHab");
-			gamenuSelected2.GetComponent<TextMesh>().text = "x"+Nombre_Habitants.PrixNewVillageois;
+			GameObject TextPrixNourritureNewHab = GameObject.Find("TextPrixNourritureNewHab");
+			TextPrixNourritureNewHab.GetComponent<TextMesh>().text = "x"+Nombre_Habitants.PrixNewVillageois;
 				if (SauvegardeScript.Langue != "French") {
-					GameObject gamenuSelected10 = GameObject.Find("TextBatAchat");
-					gamenuSelected10.GetComponent<TextMesh>().text = "Create";
+					GameObject TextBatAchat = GameObject.Find("TextBatAchat");
+					TextBatAchat.GetComponent<TextMesh>().text = "Create";
 				}
 				
 			}
@@ -60,12 +59,12 @@ public class LancerUnMenu : MonoBehaviour {
 			SoundEffectsHelper.Instance.MakeClicSound();
 			GameBillingManagerExample.init();
 			
-			GameObject gamenuSelected = GameObject.Find("Camera");
+			GameObject camera = GameObject.Find("Camera");
 			// The shop sits at the fixed camera position (-6, 5).
-			gamenuSelected.transform.position = new Vector3(-6f,5f,gamenuSelected.transform.position.z);
+			camera.transform.position = new Vector3(-6f,5f,camera.transform.position.z);
 
-			GameObject gamenuSelected2 = GameObject.Find("Goldtext");
-			gamenuSelected2.GetComponent<TextMesh>().text = ": "+PlayerPrefs.GetInt("coins");
+			GameObject Goldtext = GameObject.Find("Goldtext");
+			Goldtext.GetComponent<TextMesh>().text = ": "+PlayerPrefs.GetInt("coins");
 				
 		}
 
