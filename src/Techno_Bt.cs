@@ -230,8 +230,7 @@ public class Techno_Bt : MonoBehaviour {
 					}
 					else
 					{
-						Vector3 positiontransform;					   
-					    positiontransform = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+						Vector3 positiontransform = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 						SpecialEffectsHelper.Instance.Sad(positiontransform);
 					}
 				}
@@ -250,8 +249,7 @@ public class Techno_Bt : MonoBehaviour {
 					}
 					else
 					{
-						Vector3 positiontransform;					   
-					    positiontransform = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+						Vector3 positiontransform = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 						SpecialEffectsHelper.Instance.Sad(positiontransform);
 					}
 				}
@@ -270,8 +268,7 @@ public class Techno_Bt : MonoBehaviour {
 					}
 					else
 					{
-						Vector3 positiontransform;					   
-					    positiontransform = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+						Vector3 positiontransform = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 						SpecialEffectsHelper.Instance.Sad(positiontransform);
 					}
 				}
@@ -304,8 +301,7 @@ public class Techno_Bt : MonoBehaviour {
 							SpecialEffectsHelper.Instance.Spawn_hab_Fon(RessourcePosition);
 							SpecialEffectsHelper.Instance.F_LightEffect(RessourcePosition,null);
                             // Appel resetarbre
-							ArbreScript monscript;
-							monscript = RESSOURCE.gameObject.GetComponent<ArbreScript>();
+							ArbreScript monscript = RESSOURCE.gameObject.GetComponent<ArbreScript>();
 							monscript.NewArbre();
 
 						}
@@ -318,8 +314,7 @@ public class Techno_Bt : MonoBehaviour {
 						    RessourcePosition = new Vector3(RESSOURCE.transform.position.x-0.5f, RESSOURCE.transform.position.y, RESSOURCE.transform.position.z - 0.5f);
 							SpecialEffectsHelper.Instance.Spawn_hab_Fon(RessourcePosition);
 							SpecialEffectsHelper.Instance.F_LightEffect(RessourcePosition,null);
-							PierreScript monscript;
-							monscript = RESSOURCE.gameObject.GetComponent<PierreScript>();
+							PierreScript monscript = RESSOURCE.gameObject.GetComponent<PierreScript>();
 							monscript.NewRESSOURCE();
 
 						}
@@ -332,8 +327,7 @@ public class Techno_Bt : MonoBehaviour {
 						    RessourcePosition = new Vector3(RESSOURCE.transform.position.x-0.5f, RESSOURCE.transform.position.y, RESSOURCE.transform.position.z - 0.5f);
 							SpecialEffectsHelper.Instance.Spawn_hab_Fon(RessourcePosition);
 							SpecialEffectsHelper.Instance.F_LightEffect(RessourcePosition,null);
-							PoissonScript monscript;
-							monscript = RESSOURCE.gameObject.GetComponent<PoissonScript>();
+							PoissonScript monscript = RESSOURCE.gameObject.GetComponent<PoissonScript>();
 							monscript.NewRESSOURCE();
 
 						}
@@ -341,8 +335,7 @@ public class Techno_Bt : MonoBehaviour {
 					}
 					else
 					{
-						Vector3 positiontransform;					   
-					    positiontransform = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+						Vector3 positiontransform = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 						SpecialEffectsHelper.Instance.Sad(positiontransform);
 					}
 				}
@@ -361,8 +354,7 @@ public class Techno_Bt : MonoBehaviour {
 					}
 					else
 					{
-						Vector3 positiontransform;					   
-					    positiontransform = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+						Vector3 positiontransform = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 						SpecialEffectsHelper.Instance.Sad(positiontransform);
 					}
 				}
