@@ -341,13 +341,13 @@ public class ScriptVillageois : MonoBehaviour {
 		if(coll.tag=="Arbres" && lieu_direction =="bois"){
 			SauvegardeScript.SaveGameObject_Hab(gameObject);
 
-			ArbreScript place_dispo = coll.gameObject.GetComponent<ArbreScript>();
+			ArbreScript script_anim = coll.gameObject.GetComponent<ArbreScript>();
 			// A tree is taken only if it has a free place and wood left. Taking it reserves a
 			// place by decrementing place_dispo.
-			if (place_dispo.place_dispo < 1){
+			if (script_anim.place_dispo < 1){
 				return;
 			}
-			if (place_dispo.ressources_dispo <1){
+			if (script_anim.ressources_dispo <1){
 				return;
 			}
 			// A store above its maximum sends the villager to rest instead. A store exactly at its
@@ -358,16 +358,16 @@ public class ScriptVillageois : MonoBehaviour {
 				metier = "repos";
 				return;
 			}
-			if (place_dispo !=null){
+			if (script_anim !=null){
 				action = coll.tag;
 				actionobject = coll.gameObject;
-				place_dispo.place_dispo--;
+				script_anim.place_dispo--;
 
 				
 				
 				
 				
-				Vector3 pos = new Vector3(place_dispo.transform.position.x-1,direction.y+1,0f);
+				Vector3 pos = new Vector3(script_anim.transform.position.x-1,direction.y+1,0f);
 				pos *= Time.deltaTime;
 				transform.Translate(pos);
 				moveactif=0;
@@ -384,11 +384,11 @@ public class ScriptVillageois : MonoBehaviour {
 	
 		if(coll.tag=="pierres" && lieu_direction =="pierres"){
 			SauvegardeScript.SaveGameObject_Hab(gameObject);
-			PierreScript place_dispo = coll.gameObject.GetComponent<PierreScript>();
-			if (place_dispo.place_dispo < 1){
+			PierreScript script_anim = coll.gameObject.GetComponent<PierreScript>();
+			if (script_anim.place_dispo < 1){
 				return;
 			}
-			if (place_dispo.ressources_dispo <1){
+			if (script_anim.ressources_dispo <1){
 				return;
 			}
 			if (Nombre_pierres.quantity > Nombre_pierres.quantity_max){
@@ -398,7 +398,7 @@ public class ScriptVillageois : MonoBehaviour {
 				return;
 			}
 				//Enleve une place
-				place_dispo.place_dispo--;
+				script_anim.place_dispo--;
 				action = coll.tag;
 				actionobject = coll.gameObject;
 				//Enlève la possibilité au villageois de bouger tant qu'il est occupé
@@ -412,11 +412,11 @@ public class ScriptVillageois : MonoBehaviour {
 	
 		if(coll.tag=="poissons" && lieu_direction =="poissons"){
 			SauvegardeScript.SaveGameObject_Hab(gameObject);
-			PoissonScript place_dispo = coll.gameObject.GetComponent<PoissonScript>();
-			if (place_dispo.place_dispo < 1){
+			PoissonScript script_anim = coll.gameObject.GetComponent<PoissonScript>();
+			if (script_anim.place_dispo < 1){
 				return;
 			}
-			if (place_dispo.ressources_dispo <1){
+			if (script_anim.ressources_dispo <1){
 				return;
 			}
 			if (Nombre_nourritures.quantity > Nombre_nourritures.quantity_max){
@@ -426,7 +426,7 @@ public class ScriptVillageois : MonoBehaviour {
 				return;
 			}
 				//Enleve une place
-				place_dispo.place_dispo--;
+				script_anim.place_dispo--;
 				
 				action = coll.tag;
 				actionobject = coll.gameObject;
@@ -440,9 +440,9 @@ public class ScriptVillageois : MonoBehaviour {
 		}
 		if (coll.name == "prier" && lieu_direction =="prier"){
 			SauvegardeScript.SaveGameObject_Hab(gameObject);
-			JobPlace place_dispo = coll.gameObject.GetComponent<JobPlace>();
+			JobPlace script_anim = coll.gameObject.GetComponent<JobPlace>();
 			
-			if (place_dispo.place_dispo < 1 ){
+			if (script_anim.place_dispo < 1 ){
 				return;
 			}
 			
@@ -453,7 +453,7 @@ public class ScriptVillageois : MonoBehaviour {
 				return;
 			}
 			
-			place_dispo.place_dispo--;
+			script_anim.place_dispo--;
 			action = coll.name;
 			actionobject = coll.gameObject;
 			//Enlève la possibilité au villageois de bouger tant qu'il est occupé
