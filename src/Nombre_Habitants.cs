@@ -202,22 +202,22 @@ public class Nombre_Habitants : MonoBehaviour {
         {
             float posrepos = GameObject.Find("repos").transform.position.x - 0.4f + (IDGENERE * 0.5f);
             float posreposY = personnageGen.transform.position.y;
-            float posrepos2 = personnageGen.transform.position.z;
+            float posreposZ = personnageGen.transform.position.z;
 
             if (IDGENERE > 13)
             {
                 posrepos = GameObject.Find("repos").transform.position.x + 0.4f + ((IDGENERE - 14)* 0.5f);
                 posreposY = GameObject.Find("repos").transform.position.y + 0.2f;
-                posrepos2 = personnageGen.transform.position.z +1;
+                posreposZ = personnageGen.transform.position.z +1;
             }
             if (IDGENERE > 25)
             {
                 posrepos = GameObject.Find("repos").transform.position.x + 1.1f + ((IDGENERE-26) * 0.5f);
                 posreposY = GameObject.Find("repos").transform.position.y + 0.4f;
-                posrepos2 = personnageGen.transform.position.z +2;
+                posreposZ = personnageGen.transform.position.z +2;
             }
 
-            personnageGen.transform.position = new Vector3(posrepos,posreposY, posrepos2);
+            personnageGen.transform.position = new Vector3(posrepos,posreposY, posreposZ);
 
             // moveactif 0 keeps resting villagers in place; any other job or moving flag starts
             // them walking.
