@@ -95,9 +95,10 @@ public class Partie
 		return s;
 	}
 
+	/// <summary>A null text (the energy timer before its first second) prints as nothing.</summary>
 	static string Ligne(string texte)
 	{
-		return string.Join(" / ", texte.Split('\n').Select(l => Regex.Replace(l.Trim(), @"\s+", " ")).Where(l => l.Length > 0));
+		return string.Join(" / ", (texte ?? string.Empty).Split('\n').Select(l => Regex.Replace(l.Trim(), @"\s+", " ")).Where(l => l.Length > 0));
 	}
 
 	void Afficher()
