@@ -166,9 +166,9 @@ public class SauvegardeScript : MonoBehaviour
         if (Nombre_divins.quantity > 30)
         {
             GameObject BT_SORTIL = GameObject.Find("pouvoir_bt");
-            foreach (Transform transform1 in BT_SORTIL.transform)
+            foreach (Transform child in BT_SORTIL.transform)
             {
-                transform1.transform.renderer.enabled = true;
+                child.transform.renderer.enabled = true;
             }
         }
        

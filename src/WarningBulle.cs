@@ -48,12 +48,12 @@ public class WarningBulle : MonoBehaviour
 
               // Text and colour are reapplied every frame while visible so a newer message
               // replaces the old one.
-              foreach (Transform transform1 in transform)
+              foreach (Transform child in transform)
               {
-                  if (transform1.name == "WarningInfo")
+                  if (child.name == "WarningInfo")
                   {
-                      transform1.GetComponent<TextMesh>().color = couleur;
-                      transform1.GetComponent<TextMesh>().text = texto;
+                      child.GetComponent<TextMesh>().color = couleur;
+                      child.GetComponent<TextMesh>().text = texto;
                       
                   }
 
